@@ -1015,13 +1015,14 @@ public class gameplan : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This fires every physics step while touching the "com1" zone. Each step opens the door and
-	/// queues another walk three seconds later and another completion six seconds later.
+	/// This fires every physics step while touching the "com1" zone. A step with no completion
+	/// queued opens the door and queues one walk three seconds later and one completion six seconds
+	/// later.
 	/// </summary>
 	void OnTriggerStay(Collider com2)
 	{
 		
-		if (com2.gameObject.tag == "com1") 
+		if (com2.gameObject.tag == "com1" && !IsInvoking ("levelcomp")) 
 		{
 			
 			door.SetBool ("openDoor", true);

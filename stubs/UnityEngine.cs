@@ -137,6 +137,11 @@ namespace UnityEngine
 			Engine.pending.RemoveAll(p => p.behaviour == this && p.method == methodName);
 		}
 
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.pending.Any(p => p.behaviour == this && p.method == methodName);
+		}
+
 		public void StartCoroutine(IEnumerator routine)
 		{
 			Engine.Resume(this, routine);

@@ -173,7 +173,9 @@ public class StageTests
 		var stage = Begin(1);
 		stage.Enter("coin");
 		stage.Enter("coin");
-		stage.Enter("com1");
+		var zone = stage.Enter("com1");
+		// Two physics steps in one frame, as at 25 frames a second: still one completion.
+		stage.plan.gameObject.SendMessage("OnTriggerStay", zone);
 		stage.Wait(Stage.Frame);
 		Assert.True(stage.plan.door.GetBool("openDoor"));
 		Assert.Equal(1, gameplan.speedlow);
