@@ -515,7 +515,7 @@ public class gameplan : MonoBehaviour {
 			PlayerPrefs.Save ();
 			print("Score: "+PlayerPrefs.GetInt ("coins"));
 			
-			// Stars come from the seconds left: 3 above 25, 2 between 15 and 24, and 1 between 1
+			// Stars come from the seconds left: 3 above 25, 2 between 15 and 25, and 1 between 2
 			// and 14. The rating is stored under "star1", and staroncomp holds it for other
 			// scripts.
 			if(starttime > 25)
@@ -531,7 +531,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 1 && starttime < 14) 
+			if (starttime > 1 && starttime <= 14) 
 			{	
 				PlayerPrefs.SetInt ("star1", 1);
 				staroncomp=1;
@@ -540,7 +540,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 15 && starttime < 24) 
+			if (starttime > 14 && starttime <= 25) 
 			{	
 				PlayerPrefs.SetInt ("star1", 2);
 				staroncomp=2;
@@ -559,7 +559,7 @@ public class gameplan : MonoBehaviour {
 			print("Score: "+PlayerPrefs.GetInt ("coins"));
 			
 			// For levels 2 to 5, more than 20 seconds left gives 3 stars and the 100 bonus. From
-			// 11 to 18 seconds gives 2 stars, and 2 to 8 seconds gives 1 star.
+			// 11 to 20 seconds gives 2 stars, and 2 to 10 seconds gives 1 star.
 			if(starttime > 20)
 			{
 				bonus.text="Bonus: 100";
@@ -573,7 +573,7 @@ public class gameplan : MonoBehaviour {
 				PlayerPrefs.SetInt ("star2", 3);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 20) 
 			{	
 				PlayerPrefs.SetInt ("star2", 2);
 				starcomp11.SetActive(false);
@@ -581,7 +581,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star2", 1);
 				starcomp11.SetActive(true);
@@ -612,7 +612,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 20) 
 			{	
 				PlayerPrefs.SetInt ("star3", 2);
 				starcomp11.SetActive(false);
@@ -620,7 +620,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star3", 1);
 				starcomp11.SetActive(true);
@@ -651,7 +651,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 20) 
 			{	
 				PlayerPrefs.SetInt ("star4", 2);
 				starcomp11.SetActive(false);
@@ -659,7 +659,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star4", 1);
 				starcomp11.SetActive(true);
@@ -690,7 +690,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 20) 
 			{	
 				PlayerPrefs.SetInt ("star5", 2);
 				starcomp11.SetActive(false);
@@ -698,7 +698,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star5", 1);
 				starcomp11.SetActive(true);
@@ -715,7 +715,7 @@ public class gameplan : MonoBehaviour {
 			PlayerPrefs.Save ();
 			print("Score: "+PlayerPrefs.GetInt ("coins"));
 			// Levels 6 to 12 raise the 3-star and bonus threshold to more than 30 seconds left.
-			// The 2-star and 1-star ranges stay the same as the earlier levels.
+			// The 2-star range reaches up to 30 seconds, and the 1-star range stays as before.
 			if(starttime > 30)
 			{
 				PlayerPrefs.SetInt ("star6", 3);
@@ -728,7 +728,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 30) 
 			{	
 				PlayerPrefs.SetInt ("star6", 2);
 				starcomp11.SetActive(false);
@@ -736,7 +736,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star6", 1);
 				starcomp11.SetActive(true);
@@ -765,7 +765,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 30) 
 			{	
 				PlayerPrefs.SetInt ("star7", 2);
 				starcomp11.SetActive(false);
@@ -773,7 +773,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star7", 1);
 				starcomp11.SetActive(true);
@@ -801,7 +801,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 30) 
 			{	
 				PlayerPrefs.SetInt ("star8", 2);
 				starcomp11.SetActive(false);
@@ -809,7 +809,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star8", 1);
 				starcomp11.SetActive(true);
@@ -837,7 +837,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 30) 
 			{	
 				PlayerPrefs.SetInt ("star9", 2);
 				starcomp11.SetActive(false);
@@ -845,7 +845,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star9", 1);
 				starcomp11.SetActive(true);
@@ -873,7 +873,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 30) 
 			{	
 				PlayerPrefs.SetInt ("star10", 2);
 				starcomp11.SetActive(false);
@@ -881,7 +881,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star10", 1);
 				starcomp11.SetActive(true);
@@ -909,7 +909,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 30) 
 			{	
 				PlayerPrefs.SetInt ("star11", 2);
 				starcomp11.SetActive(false);
@@ -917,7 +917,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star11", 1);
 				starcomp11.SetActive(true);
@@ -945,7 +945,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(true);
 			}
 			
-			if (starttime > 10 && starttime < 19) 
+			if (starttime > 10 && starttime <= 30) 
 			{	
 				PlayerPrefs.SetInt ("star12", 2);
 				starcomp11.SetActive(false);
@@ -953,7 +953,7 @@ public class gameplan : MonoBehaviour {
 				starcomp13.SetActive(false);
 			} 
 			
-			if (starttime > 1 && starttime < 9) 
+			if (starttime > 1 && starttime <= 10) 
 			{	
 				PlayerPrefs.SetInt ("star12", 1);
 				starcomp11.SetActive(true);

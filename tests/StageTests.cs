@@ -198,10 +198,14 @@ public class StageTests
 
 	[Theory]
 	[InlineData(1, 20, 400, 2)]
+	[InlineData(1, 25, 400, 2)]
+	[InlineData(1, 14, 400, 1)]
 	[InlineData(2, 21, 600, 3)]
+	[InlineData(4, 20, 500, 2)]
+	[InlineData(3, 10, 500, 1)]
 	[InlineData(5, 15, 800, 2)]
 	[InlineData(6, 31, 900, 3)]
-	[InlineData(6, 21, 800, 0)]
+	[InlineData(6, 30, 800, 2)]
 	[InlineData(12, 5, 1000, 1)]
 	public void ThePayoutAndStarsGoByLevelBandAndSecondsLeft(int level, int left, int coins, int stars)
 	{
