@@ -364,7 +364,8 @@ public class gameplan : MonoBehaviour {
 			timertext.color=Color.blue;
 		}
 		
-		if(Input.GetKey(KeyCode.Escape)) 
+		// Only while time runs: holding the key, or pressing it on an end screen, pauses no more.
+		if(Input.GetKey(KeyCode.Escape) && Time.timeScale > 0) 
 		{
 			
 			showpausepanel ();

@@ -193,6 +193,8 @@ public class StageTests
 		Assert.Equal(400 + 20 + 100, PlayerPrefs.GetInt("coins"));
 		Assert.Equal(3, PlayerPrefs.GetInt("star1"));
 		Assert.Equal("Bonus: 100", stage.plan.bonus.text);
+		stage.Key(KeyCode.Escape);
+		Assert.False(Active(stage, "pausepanel"));
 		Assert.Equal(1, Adverts());
 	}
 
