@@ -1020,10 +1020,10 @@ public class gameplan : MonoBehaviour {
 	/// queued opens the door and queues one walk three seconds later and one completion six seconds
 	/// later.
 	/// </summary>
-	void OnTriggerStay(Collider com2)
+	void OnTriggerStay(Collider other)
 	{
 		
-		if (com2.gameObject.tag == "com1" && !IsInvoking ("levelcomp")) 
+		if (other.gameObject.tag == "com1" && !IsInvoking ("levelcomp")) 
 		{
 			
 			door.SetBool ("openDoor", true);
@@ -1038,7 +1038,7 @@ public class gameplan : MonoBehaviour {
 	/// Leaving any trigger cancels every pending walk and levelcomp call. The player must therefore
 	/// stay in the zone for the full six seconds to complete the stage.
 	/// </summary>
-	void OnTriggerExit(Collider com2)
+	void OnTriggerExit(Collider other)
 	{
 		
 		speedlow = 0;
@@ -1047,72 +1047,72 @@ public class gameplan : MonoBehaviour {
 		CancelInvoke ("walk");
 	}
 	
-	void OnTriggerEnter(Collider com1)
+	void OnTriggerEnter(Collider other)
 	{
 		
 		// Unlock progress in "lvllock" only ever rises. Each checkpoint raises it to its own value
 		// and never lowers a higher one. Worked example: "com5" moves 4 to 6 but leaves 9 alone.
-		if (com1.gameObject.tag == "lvl1comp" && PlayerPrefs.GetInt ("lvllock") < 2) 
+		if (other.gameObject.tag == "lvl1comp" && PlayerPrefs.GetInt ("lvllock") < 2) 
 		{	
 			
 			PlayerPrefs.SetInt ("lvllock", 2);
 		}
 		
-		if (com1.gameObject.tag == "com2" && PlayerPrefs.GetInt ("lvllock") < 3) 
+		if (other.gameObject.tag == "com2" && PlayerPrefs.GetInt ("lvllock") < 3) 
 		{
 			
 			PlayerPrefs.SetInt ("lvllock", 3);
 		}
 		
-		if (com1.gameObject.tag == "com3" && PlayerPrefs.GetInt ("lvllock") < 4) 
+		if (other.gameObject.tag == "com3" && PlayerPrefs.GetInt ("lvllock") < 4) 
 		{
 			
 			PlayerPrefs.SetInt ("lvllock", 4);
 		}
 		
-		if (com1.gameObject.tag == "com4" && PlayerPrefs.GetInt ("lvllock") < 5) 
+		if (other.gameObject.tag == "com4" && PlayerPrefs.GetInt ("lvllock") < 5) 
 		{
 			
 			PlayerPrefs.SetInt ("lvllock", 5);
 		}
 		
-		if (com1.gameObject.tag == "com5" && PlayerPrefs.GetInt ("lvllock") < 6) 
+		if (other.gameObject.tag == "com5" && PlayerPrefs.GetInt ("lvllock") < 6) 
 		{
 			
 			PlayerPrefs.SetInt ("lvllock", 6);
 		}
 		
-		if (com1.gameObject.tag == "com6" && PlayerPrefs.GetInt ("lvllock") < 7) 
+		if (other.gameObject.tag == "com6" && PlayerPrefs.GetInt ("lvllock") < 7) 
 		{
 			
 			PlayerPrefs.SetInt ("lvllock", 7);
 		}
 		
-		if (com1.gameObject.tag == "com7" && PlayerPrefs.GetInt ("lvllock") < 8) 
+		if (other.gameObject.tag == "com7" && PlayerPrefs.GetInt ("lvllock") < 8) 
 		{
 			
 			PlayerPrefs.SetInt ("lvllock", 8);
 		}
 		
-		if (com1.gameObject.tag == "com8" && PlayerPrefs.GetInt ("lvllock") < 9) 
+		if (other.gameObject.tag == "com8" && PlayerPrefs.GetInt ("lvllock") < 9) 
 		{
 			
 			PlayerPrefs.SetInt ("lvllock", 9);
 		}
 		
-		if (com1.gameObject.tag == "com9" && PlayerPrefs.GetInt ("lvllock") < 10) 
+		if (other.gameObject.tag == "com9" && PlayerPrefs.GetInt ("lvllock") < 10) 
 		{
 			
 			PlayerPrefs.SetInt ("lvllock", 10);
 		}
 		
-		if (com1.gameObject.tag == "com10" && PlayerPrefs.GetInt ("lvllock") < 11) 
+		if (other.gameObject.tag == "com10" && PlayerPrefs.GetInt ("lvllock") < 11) 
 		{
 			
 			PlayerPrefs.SetInt ("lvllock", 11);
 		}
 		
-		if (com1.gameObject.tag == "com11" && PlayerPrefs.GetInt ("lvllock") < 12) 
+		if (other.gameObject.tag == "com11" && PlayerPrefs.GetInt ("lvllock") < 12) 
 		{
 			
 			PlayerPrefs.SetInt ("lvllock", 12);
@@ -1123,7 +1123,7 @@ public class gameplan : MonoBehaviour {
 		
 		
 		// An "s1" trigger turns on the rpbs object.
-		if (com1.gameObject.tag == "s1") 
+		if (other.gameObject.tag == "s1") 
 		{	
 			
 			rpbs.SetActive(true);
@@ -1140,27 +1140,27 @@ public class gameplan : MonoBehaviour {
 		// For levels 1 to 6 and 13 to 18, each target tag removes the target with the same number.
 		if (PlayerPrefs.GetInt ("level") >= 1 && PlayerPrefs.GetInt ("level") <= 6) 
 		{	
-			if (com1.gameObject.tag == "target1") 
+			if (other.gameObject.tag == "target1") 
 			{
 				Destroy (target1);
 			}
 			
-			if (com1.gameObject.tag == "target2") 
+			if (other.gameObject.tag == "target2") 
 			{
 				Destroy (target2);
 			}
 			
-			if (com1.gameObject.tag == "target3") 
+			if (other.gameObject.tag == "target3") 
 			{
 				Destroy (target3);
 			}
 			
-			if (com1.gameObject.tag == "target4") 
+			if (other.gameObject.tag == "target4") 
 			{
 				Destroy (target4);
 			}
 			
-			if (com1.gameObject.tag == "target5") 
+			if (other.gameObject.tag == "target5") 
 			{
 				Destroy (target5);
 			}
@@ -1174,27 +1174,27 @@ public class gameplan : MonoBehaviour {
 		
 		if (PlayerPrefs.GetInt ("level") > 12 && PlayerPrefs.GetInt ("level") <= 18) 
 		{	
-			if (com1.gameObject.tag == "target1") 
+			if (other.gameObject.tag == "target1") 
 			{
 				Destroy (target1);
 			}
 			
-			if (com1.gameObject.tag == "target2") 
+			if (other.gameObject.tag == "target2") 
 			{
 				Destroy (target2);
 			}
 			
-			if (com1.gameObject.tag == "target3") 
+			if (other.gameObject.tag == "target3") 
 			{
 				Destroy (target3);
 			}
 			
-			if (com1.gameObject.tag == "target4") 
+			if (other.gameObject.tag == "target4") 
 			{
 				Destroy (target4);
 			}
 			
-			if (com1.gameObject.tag == "target5") 
+			if (other.gameObject.tag == "target5") 
 			{
 				Destroy (target5);
 			}
@@ -1208,27 +1208,27 @@ public class gameplan : MonoBehaviour {
 		// target5 and hitting target5 removes target1.
 		if (PlayerPrefs.GetInt ("level") > 6 && PlayerPrefs.GetInt ("level") <= 12) 
 			{	
-				if (com1.gameObject.tag == "target1") 
+				if (other.gameObject.tag == "target1") 
 				{
 					Destroy (target5);
 				}
 				
-				if (com1.gameObject.tag == "target2") 
+				if (other.gameObject.tag == "target2") 
 				{
 					Destroy (target4);
 				}
 				
-				if (com1.gameObject.tag == "target3") 
+				if (other.gameObject.tag == "target3") 
 				{
 					Destroy (target3);
 				}
 				
-				if (com1.gameObject.tag == "target4") 
+				if (other.gameObject.tag == "target4") 
 				{
 					Destroy (target2);
 				}
 				
-				if (com1.gameObject.tag == "target5") 
+				if (other.gameObject.tag == "target5") 
 				{
 					Destroy (target1);
 				}
@@ -1241,7 +1241,7 @@ public class gameplan : MonoBehaviour {
 		// This starts a repeating call every 0.2 seconds that dims the light by step times
 		// deltaTime each time. Worked example: at step 0.5 and about 60 frames per second, each
 		// call takes about 0.008 off the intensity.
-		if (com1.gameObject.tag == "rain") {
+		if (other.gameObject.tag == "rain") {
 			
 			InvokeRepeating ("rainlevel1",1f,0.2f);
 			
@@ -1251,7 +1251,7 @@ public class gameplan : MonoBehaviour {
 		
 		// Storm effects begin flickering on one second after entry and repeat every 0.3 seconds.
 		// The second storm object comes on at 1.5 seconds.
-		if (com1.gameObject.tag == "storm") 
+		if (other.gameObject.tag == "storm") 
 		{
 			
 			InvokeRepeating ("shortstorm",1f,0.3f);
@@ -1260,7 +1260,7 @@ public class gameplan : MonoBehaviour {
 		
 		
 		
-		if (com1.gameObject.tag == "storm") 
+		if (other.gameObject.tag == "storm") 
 		{
 			
 			InvokeRepeating ("shortstorm",1f,0.3f);
@@ -1273,7 +1273,7 @@ public class gameplan : MonoBehaviour {
 		
 		// Touching an "out" zone ends the stage in failure after one second, which leaves time for
 		// the crash to play.
-		if (com1.gameObject.tag == "out") 
+		if (other.gameObject.tag == "out") 
 		{
 			Invoke ("levelfail",1f);
 		}
@@ -1284,12 +1284,12 @@ public class gameplan : MonoBehaviour {
 		
 		// Each coin adds 10 to addcoins. It is destroyed at once so the same pickup cannot be
 		// counted again.
-		if (com1.gameObject.tag == "coin") 
+		if (other.gameObject.tag == "coin") 
 		{
 			coinsound.Play();
 			addcoins +=10;
 			print (addcoins);
-			Destroy(com1.gameObject);
+			Destroy(other.gameObject);
 		}
 		
 		
