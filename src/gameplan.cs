@@ -340,17 +340,15 @@ public class gameplan : MonoBehaviour {
 		}
 
 		//Texting for the countdown timer
-		float timevar = starttime;
-		
 		// Worked example: 125 seconds gives 125 / 60 = 2 and 125 % 60 = 5, which shows as "2:05".
-		string mutimer = ((int)timevar / 60).ToString();
-		string sectimer = ((timevar) % (60)).ToString("0");
+		string mintimer = ((int)starttime / 60).ToString();
+		string sectimer = (starttime % 60).ToString("0");
 		
 		// Seconds under 10 get a leading zero so the clock keeps two second digits.
-		if( (timevar) % (60) < 10 )
-			timertext.text = mutimer +":0"+ sectimer;
+		if( starttime % 60 < 10 )
+			timertext.text = mintimer +":0"+ sectimer;
 		
-		else timertext.text = mutimer +":" + sectimer;
+		else timertext.text = mintimer +":" + sectimer;
 		
 		// Below 20 seconds the timer turns red, and from 21 to 50 it turns blue. Above 50 the
 		// colour is left as set in the scene.
